@@ -409,7 +409,7 @@ namespace UnityEngine
 		static void Remove (GameObject g)
 		{
 			objects.Remove (g);
-			if (g.transform.parent != null) g.transform.parent = null;
+			g.transform.parent = null;
 			while (g.transform.childCount > 0) Remove (g.transform.GetChild (0).gameObject);
 		}
 	}
