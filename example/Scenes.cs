@@ -94,14 +94,13 @@ public static class Scenes
 		wagons [0].gameObject.AddComponent<Collider> ().size = new Vector3 (2, 2, 5);
 	}
 
-	public static Collider Box (Component point, Vector3 at, GameObject next)
+	public static void Box (Component point, Vector3 at, GameObject next)
 	{
 		Collider box = point.gameObject.AddComponent<Collider> ();
 		box.isTrigger = true;
 		box.size = new Vector3 (4, 2, 6);
 		point.transform.position = at;
 		if (next != null) next.SetActive (false);
-		return box;
 	}
 
 	public static Trigger Point (string name, Vector3 at, GameObject next, bool isCar, bool isAnimal)
