@@ -55,9 +55,9 @@ public class Trigger : MonoBehaviour {
 			carScript.car2 = car[1];
 			carScript.car3 = car[2];
 			carScript.gameObject.SetActive(true);
-			// GameConstants.trigger starts at 1 in car levels and is then overwritten by each
-			// reached checkpoint's triggerPoint.
-			GameConstants.trigger = 1; 
+			// GameConstants.trigger starts at 1 in car levels (set by the start point) and is then
+			// overwritten by each reached checkpoint's triggerPoint.
+			if(isStartPoint) GameConstants.trigger = 1; 
 		}
 		else if (isAnimal) {
 			arrow.gameObject.SetActive(true);

@@ -48,8 +48,8 @@ public class GameOver : MonoBehaviour {
 
 			#region unlockScreens
 			// Unlocks only when the finished level is the newest unlocked one, so replaying older
-			// levels unlocks nothing.
-			if((PlayerPrefs.GetInt("UnlockedLevel") == PlayerPrefs.GetInt("level")))
+			// levels unlocks nothing, and never past the last level, 10.
+			if((PlayerPrefs.GetInt("UnlockedLevel") == PlayerPrefs.GetInt("level")) && PlayerPrefs.GetInt("level") < 10)
 			{
 				PlayerPrefs.SetInt("UnlockedLevel",PlayerPrefs.GetInt("UnlockedLevel")+1);
 			}

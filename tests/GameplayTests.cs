@@ -34,7 +34,7 @@ public class GameplayTests
 	[Fact]
 	public void CarIsLoadedOntoTheTrainThroughTheCheckpointChain ()
 	{
-		Trigger station = Scenes.Point ("station", new Vector3 (0, 0, 50), null, false, false);
+		Trigger station = Scenes.Point ("station", new Vector3 (0, 0, 50), null, true, false);
 		Trigger point = Scenes.Point ("point", new Vector3 (3, 0, -24), station.gameObject, true, false);
 		point.triggerPoint = 4;
 		Trigger start = Scenes.Point ("start", new Vector3 (20, 0, 0), point.gameObject, true, false);
@@ -54,6 +54,8 @@ public class GameplayTests
 		Assert.Same (Scenes.wagons [4].transform, car.transform.parent);
 		Assert.Equal (2, car.transform.position.y);
 		Assert.True (car.rigidbody.isKinematic);
+		Host.Frame (0.1f);
+		Assert.Same (station.transform, Scenes.arrow.target);
 		Assert.Equal (5, GameConstants.trigger);
 		Assert.DoesNotContain (point.gameObject, Host.objects);
 	}

@@ -135,6 +135,7 @@ public class MenuTests
 	{
 		GameOver over = Over ("LevelComplete", 10, 10);
 		Assert.False (over.nextButton.activeSelf);
+		Assert.Equal (10, PlayerPrefs.GetInt ("UnlockedLevel"));
 		over.NextButton ();
 		Assert.Equal (10, PlayerPrefs.GetInt ("level"));
 		Assert.Equal ("", Application.loadedLevelName);
