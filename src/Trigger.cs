@@ -57,7 +57,9 @@ public class Trigger : MonoBehaviour {
 			carScript.gameObject.SetActive(true);
 			// GameConstants.trigger starts at 1 in car levels (set by the start point) and is then
 			// overwritten by each reached checkpoint's triggerPoint.
-			if(isStartPoint) GameConstants.trigger = 1; 
+			if(isStartPoint){
+				GameConstants.trigger = 1; 
+			}
 		}
 		else if (isAnimal) {
 			arrow.gameObject.SetActive(true);
