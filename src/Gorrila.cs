@@ -178,7 +178,7 @@ public class Gorrila : MonoBehaviour {
 		
 		return false ;
 		}
-	IEnumerator Came_Change()
+	IEnumerator Camera_Change()
 	{
 		GorrilaObject.animation.Play ("Attack Head Right"); 
 		GorrilaObject.animation.PlayQueued ("Eating");

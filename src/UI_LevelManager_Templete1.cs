@@ -108,10 +108,10 @@ public class UI_LevelManager_Templete1 : MonoBehaviour
 		loadImg.SetActive(true);
 		audioSource.PlayOneShot (clip);
 		// The 2 second delay lets the click sound and loading image show before the scene loads.
-		Invoke ("fun", 2f);			
+		Invoke ("LoadGamePlay", 2f);			
 				
 	}
-	public void fun()
+	public void LoadGamePlay()
 	{
 		AdNetwork.stopAdMob ();
 		Application.LoadLevel("GamePlay");
