@@ -30,7 +30,7 @@ public class GameOver : MonoBehaviour {
 			levelComplete.SetActive (false);
 			nextButton.SetActive(false);
 
-			restartButton.gameObject.transform.position = nextButton.transform.position;
+			restartButton.transform.position = nextButton.transform.position;
 
 		}
 		if (PlayerPrefs.GetString ("GameOver") == "Crash") {
@@ -39,7 +39,7 @@ public class GameOver : MonoBehaviour {
 			levelComplete.SetActive (false);
 			nextButton.SetActive(false);
 
-			restartButton.gameObject.transform.position = nextButton.transform.position;
+			restartButton.transform.position = nextButton.transform.position;
 		}
 		if (PlayerPrefs.GetString ("GameOver") == "LevelComplete") {
 			source.PlayOneShot (clip2);
@@ -59,7 +59,7 @@ public class GameOver : MonoBehaviour {
 			if(PlayerPrefs.GetInt("level")==10)
 			{
 				nextButton.SetActive(false);
-				restartButton.gameObject.transform.position = nextButton.transform.position;
+				restartButton.transform.position = nextButton.transform.position;
 			}
 			
 		}

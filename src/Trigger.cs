@@ -45,7 +45,7 @@ public class Trigger : MonoBehaviour {
 			arrow.gameObject.SetActive(true);
 			arrow.enabled = true;
 			arrow.target = this.transform;
-			arrow.GetComponent<Transform>().position = new Vector3 (arrow.transform.position.x , arrow.transform.position.y-0.3f , arrow.transform.position.z);
+			arrow.transform.position = new Vector3 (arrow.transform.position.x , arrow.transform.position.y-0.3f , arrow.transform.position.z);
 			animalScript.gameObject.SetActive(false);
 			trainScript.gameObject.SetActive(true);
 			trainScript.enabled = false;
@@ -92,22 +92,22 @@ public class Trigger : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		// Player is the car, Player1 the animal; Player2 stops the train cars instead of being
 		// loaded.
-		if((other.collider).tag == "Player" || (other.collider).tag == "Player1" || (other.collider).tag == "Player2"){
+		if(other.collider.tag == "Player" || other.collider.tag == "Player1" || other.collider.tag == "Player2"){
 			if(nextPoint != null){
-				if((other.collider).tag == "Player"){
+				if(other.collider.tag == "Player"){
 					// The car collider sits two levels below the car root, so parent.parent is
 					// moved onto the train's fifth child and its rotation is reset to match the
 					// carriage.
 					other.gameObject.GetComponentInParent<Rigidbody>().isKinematic= true;
-					other.transform.parent.parent.transform.position = new Vector3(this.transform.position.x,2,this.transform.position.z);
-					other.transform.parent.parent.transform.parent = trainScript.transform.GetChild(4).transform ;
-					other.transform.parent.parent.transform.localRotation = Quaternion.Euler(new Vector3(0,0,0));
+					other.transform.parent.parent.position = new Vector3(this.transform.position.x,2,this.transform.position.z);
+					other.transform.parent.parent.parent = trainScript.transform.GetChild(4);
+					other.transform.parent.parent.localRotation = Quaternion.Euler(new Vector3(0,0,0));
 					// triggerPoint counts up from its inspector value, so each checkpoint must be
 					// set one below the step it reports.
 					triggerPoint++;
 					GameConstants.trigger = triggerPoint;
 				}
-				else if((other.collider).tag == "Player1"){
+				else if(other.collider.tag == "Player1"){
 					other.gameObject.GetComponent<Animation>().CrossFade("idle");
 					other.gameObject.GetComponent <Rigidbody>().isKinematic = true;
 					// Controller and Gorrila are disabled so the animal stops steering itself once
@@ -115,7 +115,7 @@ public class Trigger : MonoBehaviour {
 					other.gameObject.GetComponent<CharacterController>().enabled = false;
 					other.gameObject.GetComponent<Gorrila> ().enabled = false;
 					other.transform.position = new Vector3(this.transform.position.x, 1.25f , this.transform.position.z);
-					other.transform.parent = trainScript.transform.GetChild(4).transform ;
+					other.transform.parent = trainScript.transform.GetChild(4);
 					other.transform.localRotation = Quaternion.Euler(new Vector3(0,0,0));
 					triggerPoint++;
 					GameConstants.trigger = triggerPoint;

@@ -141,7 +141,6 @@ namespace UnityEngine
 			Host.objects.Add (this);
 			transform = AddComponent<Transform> ();
 		}
-		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
 		public Animation animation { get { return GetComponent<Animation> (); } }
