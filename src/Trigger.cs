@@ -101,7 +101,7 @@ public class Trigger : MonoBehaviour {
 					other.gameObject.GetComponentInParent<Rigidbody>().isKinematic= true;
 					other.transform.parent.parent.position = new Vector3(this.transform.position.x,2,this.transform.position.z);
 					other.transform.parent.parent.parent = trainScript.transform.GetChild(4);
-					other.transform.parent.parent.localRotation = Quaternion.Euler(new Vector3(0,0,0));
+					other.transform.parent.parent.localRotation = Quaternion.identity;
 					// triggerPoint counts up from its inspector value, so each checkpoint must be
 					// set one below the step it reports.
 					triggerPoint++;
@@ -116,7 +116,7 @@ public class Trigger : MonoBehaviour {
 					other.gameObject.GetComponent<Gorrila> ().enabled = false;
 					other.transform.position = new Vector3(this.transform.position.x, 1.25f , this.transform.position.z);
 					other.transform.parent = trainScript.transform.GetChild(4);
-					other.transform.localRotation = Quaternion.Euler(new Vector3(0,0,0));
+					other.transform.localRotation = Quaternion.identity;
 					triggerPoint++;
 					GameConstants.trigger = triggerPoint;
 				}

@@ -32,6 +32,7 @@ namespace UnityEngine
 	{
 		public Vector3 eulerAngles;
 		public static Quaternion Euler (Vector3 euler) { Quaternion q; q.eulerAngles = euler; return q; }
+		public static Quaternion identity { get { return new Quaternion (); } }
 	}
 
 	// Nothing is drawn, so a colour holds nothing.
